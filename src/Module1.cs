@@ -1,15 +1,18 @@
 /*
  * Flips each character of a string by XOR with a key, returning null when called from another
- * assembly. Applying it twice with the same key restores the input.
+ * assembly. Applying it twice with the same key restores the input. Beside it, the string helpers
+ * the forms call as extensions.
  */
+using System;
+using System.Security.Cryptography;
 using System.Linq;
 using System.Text;
 using System.Collections.Generic; using System.Linq; using System.Net.Http; using System.Text;
 using System.Threading; using Newtonsoft.Json; using System.IO; using AngleSharp.Html.Parser; using System.Reflection; using System.Runtime.InteropServices;
 
-class Module1
+static class Module1
 {
-	public static string SERT(string e, int n)
+	public static string SERT(this string e, int n)
 	{
 		// Compares full assembly names, so any outside caller gets null instead of text.
 		if (Assembly.GetExecutingAssembly().FullName != Assembly.GetCallingAssembly().FullName)
@@ -26,5 +29,33 @@ class Module1
 			s.Append((char)(by ^ n));
 		}
 		return s.ToString();
+	}
+
+	/// <summary>
+	/// The text between the first start and the next end after it; "" when either is missing.
+	/// </summary>
+	public static string GetBetween(this string e, string start, string end)
+	{
+		int i = e.IndexOf(start, StringComparison.Ordinal);
+		int j = i < 0 ? -1 : e.IndexOf(end, i + start.Length, StringComparison.Ordinal);
+		return j < 0 ? "" : e.Substring(i + start.Length, j - i - start.Length);
+	}
+
+	/// <summary>
+	/// RSA with the key kept in the container named by key; the cipher text is Base64.
+	/// </summary>
+	public static string EncryptRSA(this string e, string key)
+	{
+		using (var rsa = Rsa(key)) return Convert.ToBase64String(rsa.Encrypt(Encoding.UTF8.GetBytes(e), false));
+	}
+
+	public static string DecryptRSA(this string e, string key)
+	{
+		using (var rsa = Rsa(key)) return Encoding.UTF8.GetString(rsa.Decrypt(Convert.FromBase64String(e), false));
+	}
+
+	static RSACryptoServiceProvider Rsa(string key)
+	{
+		return new RSACryptoServiceProvider(new CspParameters { KeyContainerName = key });
 	}
 }

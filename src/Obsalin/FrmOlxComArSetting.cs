@@ -91,6 +91,21 @@ namespace Obsalin
             if (SdhInit) SetFilterPhoneInitial();
         }
 
+        private void FrmOlxComArSetting_FormClosing(object sender, FormClosingEventArgs e)
+        {
+            int ToInt(UITextBox box, int old) => int.TryParse(box.Text, out int value) ? value : old;
+            AppSettings cfg = Session.Cfg;
+            cfg.Username = Username.Text;
+            cfg.Password = Password.Text.EncryptRSA("OLXService".SERT(2073358515));
+            cfg.IntervalListMin = ToInt(IntervalListMin, cfg.IntervalListMin);
+            cfg.IntervalListMax = ToInt(IntervalListMax, cfg.IntervalListMax);
+            cfg.IntervalNextPageMin = ToInt(IntervalNextPageMin, cfg.IntervalNextPageMin);
+            cfg.IntervalNextPageMax = ToInt(IntervalNextPageMax, cfg.IntervalNextPageMax);
+            cfg.IntervalDetailMin = ToInt(IntervalDetailMin, cfg.IntervalDetailMin);
+            cfg.IntervalDetailMax = ToInt(IntervalDetailMax, cfg.IntervalDetailMax);
+            cfg.FilterUrls = FilterUrls.Text;
+        }
+
         public void SetCfg(AppSettings cfg)
         {
             Username.Text = cfg.Username;
@@ -142,7 +157,7 @@ namespace Obsalin
                     var prefix = PhoneFormat.Text.GetBetween("罗".SERT(671973247), "덳".SERT(385594202));
                     if (!String.IsNullOrEmpty(FilterPhoneInitial.Text))
                     {
-                        var temp = FilterPhoneInitial.Text.Split("䪵".SERT(6245006), StringSplitOptions.None);
+                        var temp = FilterPhoneInitial.Text.Split(new[] { "䪵".SERT(6245006) }, StringSplitOptions.None);
                         var listOfInitial = new List<string>();
                         foreach (var item in temp)
                         {
