@@ -31,9 +31,7 @@ static class Module1
 		return s.ToString();
 	}
 
-	/// <summary>
-	/// The text between the first start and the next end after it; "" when either is missing.
-	/// </summary>
+	// The text between the first start and the next end after it; "" when either is missing.
 	public static string GetBetween(this string e, string start, string end)
 	{
 		int i = e.IndexOf(start, StringComparison.Ordinal);
@@ -41,9 +39,7 @@ static class Module1
 		return j < 0 ? "" : e.Substring(i + start.Length, j - i - start.Length);
 	}
 
-	/// <summary>
-	/// RSA with the key kept in the container named by key; the cipher text is Base64.
-	/// </summary>
+	// RSA with the key in the container named by key; the cipher text is Base64.
 	public static string EncryptRSA(this string e, string key)
 	{
 		using (var rsa = Rsa(key)) return Convert.ToBase64String(rsa.Encrypt(Encoding.UTF8.GetBytes(e), false));

@@ -1,6 +1,6 @@
 /*
- * Stand-in for the host program: a menu window that loads the plug-in for the account given on the
- * command line (code, id, name), shows its window, and has Start, Stop and Reset buttons.
+ * Stand-in for the host program: a menu window with the plug-in for the account given on the
+ * command line (code, id, name), and Start, Stop and Reset buttons.
  */
 using System;
 using System.Windows.Forms;

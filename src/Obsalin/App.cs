@@ -1,5 +1,5 @@
 /*
- * What the whole plug-in shares: the forms that translate themselves, and the debug line.
+ * The forms that translate themselves, and the debug line.
  */
 using System;
 using System.Collections.Generic;
@@ -7,13 +7,13 @@ using System.Windows.Forms;
 
 namespace Obsalin
 {
-    public static class App
-    {
-        public static List<Form> TranslateForms {get; set;} = new List<Form>();
+	public static class App
+	{
+		public static List<Form> TranslateForms {get; set;} = new List<Form>();
 
-        public static void Debug(string message, string tag)
-        {
-            Console.WriteLine($"[{tag}] {message}");
-        }
-    }
+		public static void Debug(string message, string tag)
+		{
+			Console.WriteLine($"[{tag}] {message}");
+		}
+	}
 }

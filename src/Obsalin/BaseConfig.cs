@@ -3,8 +3,8 @@
  */
 namespace Obsalin
 {
-    public class BaseConfig<T> where T : new()
-    {
-        public static T Current {get; set;} = new T();
-    }
+	public class BaseConfig<T> where T : new()
+	{
+		public static T Current {get; set;} = new T();
+	}
 }

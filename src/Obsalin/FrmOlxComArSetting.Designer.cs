@@ -1,6 +1,5 @@
 /*
- * The controls of the settings form: login, intervals, options and phone filters on TabOptions, the
- * blocked urls on TabFilters.
+ * The settings form's controls: login, intervals and phone options on TabOptions, urls on TabFilters.
  */
 using Sunny.UI;
 using System.Drawing;
