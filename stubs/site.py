@@ -13,13 +13,14 @@ ADS = [("1", "Bicicleta rodado 29", "Ana Gomez", "11 5555-0101"), ("2", "Bicicle
 class Site(BaseHTTPRequestHandler):
     def do_GET(self):
         url = urlparse(self.path)
-        query = parse_qs(url.query)
-        page = int(query.get("page", ["1"])[0])
-        found = [ad for ad in ADS if query.get("q", ["?"])[0].lower() in ad[1].lower()][page * 2 - 2:page * 2]
-        body = "".join(f'<a class="ad" data-id="{ad[0]}" href="/item/{ad[0]}">{ad[1]}</a>' for ad in found)
-        for ad in ADS:
-            if url.path == "/item/" + ad[0]:
-                body = f'<h1>{ad[1]}</h1><span class="name">{ad[2]}</span>' + (f'<span class="phone">{ad[3]}</span>' if ad[3] else "")
+        if url.path == "/list":
+            query = parse_qs(url.query)
+            page = int(query["page"][0])
+            found = [ad for ad in ADS if query["q"][0].lower() in ad[1].lower()][page * 2 - 2:page * 2]
+            body = "".join(f'<a class="ad" data-id="{ad[0]}" href="/item/{ad[0]}">{ad[1]}</a>' for ad in found)
+        else:
+            body = "".join(f'<h1>{ad[1]}</h1><span class="name">{ad[2]}</span>' + (f'<span class="phone">{ad[3]}</span>' if ad[3] else "")
+                           for ad in ADS if url.path == "/item/" + ad[0])
         self.send_response(200)
         self.end_headers()
         self.wfile.write(f"<html><body>{body}</body></html>".encode())
