@@ -135,7 +135,7 @@ namespace Obsalin
             LblOptions.Text = Ct.Options;
             IsSaveOnlyHasPhone.Text = Ct.IsSaveOnlyHasPhone;
             LblInterval.Text = Ct.Interval;
-            LblIntervalList.Text = Ct.GetDetail;
+            LblIntervalList.Text = Ct.GetList;
             LblIntervalNextPage.Text = Ct.NextPage;
             LblIntervalDetail.Text = Ct.GetDetail;
             LblSecond1.Text = Ct.Seconds;
