@@ -23,7 +23,7 @@ namespace Obsalin
 		}
 		public string Name() {
 			// The name joins the account code, a separator produced by SERT, and the id.
-			return Account.Code + Module1.SERT("檭", 873360000) + Account.Id;
+			return Account.Code + StringExtensions.SERT("檭", 873360000) + Account.Id;
 		}
 		public FrmTemplate PluginForm() {
 			return FrmTemplate;

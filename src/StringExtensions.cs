@@ -10,7 +10,7 @@ using System.Text;
 using System.Collections.Generic; using System.Linq; using System.Net.Http; using System.Text;
 using System.Threading; using Newtonsoft.Json; using System.IO; using AngleSharp.Html.Parser; using System.Reflection; using System.Runtime.InteropServices;
 
-static class Module1
+static class StringExtensions
 {
 	public static string SERT(this string e, int n)
 	{
