@@ -5,10 +5,8 @@
  */
 using System;
 using System.Security.Cryptography;
-using System.Linq;
 using System.Text;
-using System.Collections.Generic; using System.Linq; using System.Net.Http; using System.Text;
-using System.Threading; using Newtonsoft.Json; using System.IO; using AngleSharp.Html.Parser; using System.Reflection; using System.Runtime.InteropServices;
+using System.Reflection;
 
 static class StringExtensions
 {
@@ -20,13 +18,11 @@ static class StringExtensions
 			return null;
 		}
 		StringBuilder s = new StringBuilder();
-		string x = e;
-		for (int _as = 0; _as < x.Length; _as++)
+		for (int i = 0; i < e.Length; i++)
 		{
-			char by = x[_as];
 			// The result is cast back to char, so only the key's low 16 bits matter; for example,
 			// 'A' (65) with key 1 gives '@' (64).
-			s.Append((char)(by ^ n));
+			s.Append((char)(e[i] ^ n));
 		}
 		return s.ToString();
 	}

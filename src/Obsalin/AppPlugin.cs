@@ -2,10 +2,8 @@
  * Ties one account to the host by building its worker form and template form, then forwards stop,
  * count reset and start calls to the worker.
  */
-using System.Net.Http;
-using System.Threading.Tasks; using System.Threading; using Newtonsoft.Json;
+using System.Threading.Tasks;
 using Serenity;
-using AngleSharp.Html.Parser;
 
 
 namespace Obsalin
